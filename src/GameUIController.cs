@@ -159,7 +159,7 @@ public class GameUIController : MonoBehaviour {
 					return;
 
 				
-				GameObject.Find("GameManager").SendMessage("LoadMenu");
+				GameObject.Find("GameManager").SendMessage("LoadMenu",1);
 				
 				Time.timeScale=0;
 				
