@@ -320,6 +320,23 @@ public class AnimControler : MonoBehaviour
 		
     }
 	
+	/// <summary>
+	/// The player's shot, when the animal is tapped: a shot takes 100 hp, and at 0 the animal falls,
+	/// counts toward the level's target and sets the others charging.
+	/// </summary>
+	void OnMouseDown()
+	{
+		hp -= 100;
+		if (hp <= 0 && !is_dead)
+		{
+			is_dead = true;
+			is_first_kill = true;
+			gameControler.targetCounter++;
+			gameControler.ishit = true;
+			gameObject.SetActive(false);
+		}
+	}
+
 	public void ApplyAnimWalk()
 	{
 		StartCoroutine(AnimationChangeWalk());
