@@ -41,6 +41,14 @@ public static class Scenes
 	static Vector3 Around(Vector3 center, float radius, int step, int steps) =>
 		center + new Vector3(MathF.Cos(2 * MathF.PI * step / steps), 0, MathF.Sin(2 * MathF.PI * step / steps)) * radius;
 
+	/// <summary>Empty objects standing evenly on a circle, as waypoints.</summary>
+	static GameObject[] Ring(string name, Vector3 center, float radius, int count) => Enumerable.Range(0, count).Select(i =>
+	{
+		GameObject point = Obj(name + i);
+		point.transform.position = Around(center, radius, i, count);
+		return point;
+	}).ToArray();
+
 	/// <summary>An animal of that kind with its clips: idle, walk, run and attack.</summary>
 	static GameObject Animal(string name, int kind, Vector3 position, bool active)
 	{
@@ -93,9 +101,7 @@ public static class Scenes
 		store.ClickSound = Audio("ClickSound");
 		store.BGS = Audio("BGS");
 		store.ClickSounds = new[] { Asset<AudioClip>("Click") };
-		Transform[] ring = Enumerable.Range(0, 6).Select(i => Obj("Waypoint" + i).transform).ToArray();
-		foreach (Transform waypoint in ring)
-			waypoint.position = Around(new Vector3(), 5, Array.IndexOf(ring, waypoint), 6);
+		Transform[] ring = Ring("Waypoint", new Vector3(), 5, 6).Select(point => point.transform).ToArray();
 		store.Animalss = Enumerable.Range(0, 6).Select(kind =>
 		{
 			ControlMovement move = Animal(kinds[kind], kind, ring[kind].position, true).AddComponent<ControlMovement>();
@@ -174,9 +180,7 @@ public static class Scenes
 			AnimControler control = animal.AddComponent<AnimControler>();
 			control.myTransform = animal.transform;
 			control.player = game.player;
-			control.Points = Enumerable.Range(0, 3).Select(p => Obj(animal.name + "Point" + p)).ToArray();
-			foreach (GameObject point in control.Points)
-				point.transform.position = Around(animal.transform.position, 3, Array.IndexOf(control.Points, point), 3);
+			control.Points = Ring(animal.name + "Point", animal.transform.position, 3, 3);
 			control.is_Walk = true;
 			control.range = control.range2 = 15;
 			control.stop = 1.5f;
@@ -184,9 +188,7 @@ public static class Scenes
 		}).ToArray()).ToArray();
 		(game.Stag, game.Bear, game.Boar, game.Wolf, game.Fox, game.Rhino) = (herds[0], herds[1], herds[2], herds[3], herds[4], herds[5]);
 		MovetoWayPoint bird = Add<MovetoWayPoint>("Bird");
-		bird.wayPoints = Enumerable.Range(0, 4).Select(i => Obj("BirdWaypoint" + i)).ToArray();
-		foreach (GameObject waypoint in bird.wayPoints)
-			waypoint.transform.position = Around(new Vector3(0, 20, 0), 30, Array.IndexOf(bird.wayPoints, waypoint), 4);
+		bird.wayPoints = Ring("BirdWaypoint", new Vector3(0, 20, 0), 30, 4);
 		bird.Stop = 3;
 	}
 }

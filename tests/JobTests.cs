@@ -190,17 +190,18 @@ public class JobTests : Play
 	[Fact]
 	public void AnimalsPatrolOnTheTerrainThenChargeAfterAKill()
 	{
-		Level(2, 0);
-		GameObject bear = GameObject.Find("Bear1");
-		AnimControler control = bear.GetComponent<AnimControler>();
-		bear.transform.position += new Vector3(0, 4, 0);
+		Level(1, 0);
+		GameObject stag = GameObject.Find("Stag1");
+		AnimControler control = stag.GetComponent<AnimControler>();
+		stag.transform.position += new Vector3(0, 4, 0);
 		Do("wait 0.02");
-		Assert.Equal(0f, bear.transform.position.y);
-		Assert.True(bear.GetComponent<Animation>().IsPlaying("walk"));
+		Assert.Equal(0f, stag.transform.position.y);
+		Assert.True(stag.GetComponent<Animation>().IsPlaying("walk"));
 		Do("wait 2");
 		Assert.NotSame(control.Points[0], control.currentPoint);
-		Do("tap Bear0", "wait 5");
-		Assert.True(bear.GetComponent<Animation>().IsPlaying("4LegsBiteAttack"));
+		Assert.True(stag.GetComponent<Animation>().IsPlaying("idle1"));
+		Do("tap Stag0", "wait 6");
+		Assert.True(stag.GetComponent<Animation>().IsPlaying("hornAttack1"));
 		Assert.True(Shown("LevelFail_Menu"));
 	}
 
