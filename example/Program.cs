@@ -118,11 +118,11 @@ public static class Host
 		foreach (GameObject o in Player.active.Where(o => o.GetComponent<Behaviour>()))
 		{
 			string shows = string.Concat(
-				o.GetComponent<Text>() is Text text && text ? (text.enabled ? " \"" + text.text + "\"" : " (text hidden)") : "",
-				o.GetComponent<Image>() is Image image && image ? " image " + (image.sprite ? image.sprite.name : "blank") + (image.enabled ? "" : " (hidden)") : "",
-				o.GetComponent<Button>() is Button button && button && !button.interactable ? " (locked)" : "",
-				o.GetComponent<Slider>() is Slider slider && slider ? " at " + slider.value.ToString("0.##", CultureInfo.InvariantCulture) : "",
-				o.GetComponent<Toggle>() is Toggle toggle && toggle ? (toggle.isOn ? " on" : " off") : "",
+				o.GetComponent<Text>() is Text text ? (text.enabled ? " \"" + text.text + "\"" : " (text hidden)") : "",
+				o.GetComponent<Image>() is Image image ? " image " + (image.sprite ? image.sprite.name : "blank") + (image.enabled ? "" : " (hidden)") : "",
+				o.GetComponent<Button>() is Button button && !button.interactable ? " (locked)" : "",
+				o.GetComponent<Slider>() is Slider slider ? " at " + slider.value.ToString("0.##", CultureInfo.InvariantCulture) : "",
+				o.GetComponent<Toggle>() is Toggle toggle ? (toggle.isOn ? " on" : " off") : "",
 				o.GetComponent<Animation>() ? " at " + o.transform.position : "");
 			output.AppendLine("  " + o.name + shows);
 		}
