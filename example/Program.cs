@@ -101,14 +101,7 @@ public static class Host
 			p.ParameterType == typeof(GameObject) ? GameObject.Find(argument) :
 			p.ParameterType == typeof(string) ? argument :
 			Convert.ChangeType(argument, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-		try
-		{
-			method.Invoke(target, arguments);
-		}
-		catch (TargetInvocationException e)
-		{
-			Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message);
-		}
+		Player.Call((MonoBehaviour)target, method, arguments);
 	}
 
 	/// <summary>The scene, then each active object that shows something, with what it shows.</summary>

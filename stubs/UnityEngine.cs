@@ -246,6 +246,8 @@ namespace UnityEngine
 
 		internal static string SceneName => buildList[scene].name;
 
+		internal static void Request(string name) => Request(SceneIndex(name));
+
 		internal static void Request(int index)
 		{
 			if (index >= 0 && index < buildList.Length)
@@ -335,7 +337,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>As in Unity, an exception in a script is logged and the loop goes on.</summary>
-		internal static void Call(MonoBehaviour behaviour, MethodInfo method, object[] args)
+		public static void Call(MonoBehaviour behaviour, MethodInfo method, object[] args)
 		{
 			try
 			{
@@ -373,9 +375,9 @@ namespace UnityEngine
 		public static string loadedLevelName => Player.SceneName;
 		public static bool isLoadingLevel => Player.pending != null;
 
-		public static void LoadLevel(string name) => Player.Request(Player.SceneIndex(name));
+		public static void LoadLevel(string name) => Player.Request(name);
 		public static void LoadLevel(int index) => Player.Request(index);
-		public static void LoadLevelAsync(string name) => Player.Request(Player.SceneIndex(name));
+		public static void LoadLevelAsync(string name) => Player.Request(name);
 		public static void LoadLevelAsync(int index) => Player.Request(index);
 
 		/// <summary>There is no browser: the address is printed.</summary>
@@ -415,6 +417,6 @@ namespace UnityEngine.SceneManagement
 {
 	public static class SceneManager
 	{
-		public static void LoadScene(string sceneName) => Player.Request(Player.SceneIndex(sceneName));
+		public static void LoadScene(string sceneName) => Player.Request(sceneName);
 	}
 }
