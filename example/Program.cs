@@ -85,7 +85,10 @@ public static class Host
 		return found;
 	}
 
-	/// <summary>A button's click: Script.Method calls that method of the scene's active Script.</summary>
+	/// <summary>
+	/// A button's click: Script.Method calls that method of the scene's active Script, unless the
+	/// argument names an active button that is not interactable.
+	/// </summary>
 	static void Click(string call, string argument)
 	{
 		string[] parts = call.Split('.');
@@ -95,6 +98,11 @@ public static class Host
 		if (method == null || !target)
 		{
 			output.AppendLine("Unknown command, or no active script for it: " + call);
+			return;
+		}
+		if (GameObject.Find(argument)?.GetComponent<Button>() is Button button && !button.interactable)
+		{
+			output.AppendLine(argument + " is locked");
 			return;
 		}
 		object[] arguments = method.GetParameters().Select(p =>
@@ -116,7 +124,7 @@ public static class Host
 				o.GetComponent<Button>() is Button button && !button.interactable ? " (locked)" : "",
 				o.GetComponent<Slider>() is Slider slider ? " at " + slider.value.ToString("0.##", CultureInfo.InvariantCulture) : "",
 				o.GetComponent<Toggle>() is Toggle toggle ? (toggle.isOn ? " on" : " off") : "",
-				o.GetComponent<Animation>() ? " at " + o.transform.position : "");
+				o.GetComponent<Animation>() || o.GetComponent<MovetoWayPoint>() ? " at " + o.transform.position : "");
 			output.AppendLine("  " + o.name + shows);
 		}
 	}

@@ -91,6 +91,8 @@ public class GameUIController : MonoBehaviour {
 				if(PlayerPrefs.GetInt("sound")==1)
 					btnSound.Play();
 				
+				Time.timeScale=1;
+
 				Application.LoadLevel("MainMenu");
 				
 			}
@@ -109,6 +111,8 @@ public class GameUIController : MonoBehaviour {
 				// Next acts only when Levelup is 6, and then returns to scene 0.
 				if(PlayerPrefs.GetInt("Levelup")==6)
 				{
+					Time.timeScale=1;
+
 					Application.LoadLevel(0);
 				}
 			}
@@ -121,6 +125,8 @@ public class GameUIController : MonoBehaviour {
 					btnSound.Play();
 
 				Debug.Log("main button press");
+				Time.timeScale=1;
+
 				Application.LoadLevel("MainMenu");
 				
 			}

@@ -28,6 +28,7 @@ public class UIController : MonoBehaviour {
 				}
 				
 				menu.UnLoadMenu(0);
+				menu.LoadMenu(3);
 				// Pause sets timeScale to 0, and that value carries over to the next scene. Every
 				// exit from a menu must restore it, or scaled waits and the timer stay frozen.
 				Time.timeScale = 1;

@@ -256,7 +256,10 @@ namespace UnityEngine
 
 		public static void Load(string name) => Load(SceneIndex(name));
 
-		/// <summary>Destroys all but the kept objects, builds the scene, then wakes its behaviours.</summary>
+		/// <summary>
+		/// Destroys all but the kept objects, builds the scene, then wakes and starts its behaviours, so
+		/// that Start has run before the player can act on the scene.
+		/// </summary>
 		public static void Load(int index)
 		{
 			if (index < 0 || index >= buildList.Length)
@@ -273,6 +276,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour behaviour in Behaviours())
 				if (behaviour.gameObject.activeSelf)
 					Awaken(behaviour);
+			StartBehaviours(Behaviours());
 		}
 
 		public static void Press(KeyCode key) => Input.pressed.Add(key);
@@ -283,12 +287,7 @@ namespace UnityEngine
 			time += Time.deltaTime;
 			frameCount++;
 			MonoBehaviour[] behaviours = Behaviours();
-			foreach (MonoBehaviour behaviour in behaviours)
-				if (!behaviour.started && behaviour.isActiveAndEnabled)
-				{
-					behaviour.started = true;
-					Call(behaviour, "Start");
-				}
+			StartBehaviours(behaviours);
 			foreach (MonoBehaviour behaviour in behaviours)
 				if (behaviour.started && behaviour.isActiveAndEnabled)
 					Call(behaviour, "Update");
@@ -301,6 +300,17 @@ namespace UnityEngine
 			Input.pressed.Clear();
 			if (pending != null)
 				Load(pending.Value);
+		}
+
+		/// <summary>Start, once, for each active behaviour that has not started.</summary>
+		static void StartBehaviours(MonoBehaviour[] behaviours)
+		{
+			foreach (MonoBehaviour behaviour in behaviours)
+				if (!behaviour.started && behaviour.isActiveAndEnabled)
+				{
+					behaviour.started = true;
+					Call(behaviour, "Start");
+				}
 		}
 
 		static MonoBehaviour[] Behaviours() => objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();

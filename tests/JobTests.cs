@@ -34,7 +34,7 @@ public class JobTests : Play
 	[Fact]
 	public void PlayShowsLoadingAndAnAdThenTheStoreAndTheLinksOpen()
 	{
-		Do("wait 0.02", "MainMenuUIController.BtnControl Play", "wait 1.5");
+		Do("MainMenuUIController.BtnControl Play", "wait 1.5");
 		Assert.True(Shown("Loading"));
 		Assert.Contains("Google Mobile Ads showed its interstitial", log);
 		Do("wait 0.5");
@@ -138,7 +138,10 @@ public class JobTests : Play
 	{
 		PlayerPrefs.SetInt("SelectAnimal", 2);
 		PlayerPrefs.SetInt("2_Level_1", 1);
-		Do("load SelectLevel", "wait 0.02", "LevelSelection.LevelLoad 1", "wait 0.02");
+		Do("load SelectLevel", "wait 0.02", "LevelSelection.LevelLoad 2", "wait 8");
+		Assert.Contains("2 is locked", log);
+		Assert.Equal("SelectLevel", Scene);
+		Do("LevelSelection.LevelLoad 1", "wait 0.02");
 		Assert.Equal(new[] { true, true, false }, Unlocked().Take(3));
 		Assert.Equal("BearMap", GameObject.Find("SelectLevel").GetComponent<Image>().sprite.name);
 		Assert.Equal("BearLoading", GameObject.Find("Loading").GetComponent<Image>().sprite.name);
@@ -249,6 +252,7 @@ public class JobTests : Play
 		Assert.Equal("00:29", Text("Timer"));
 		Do("UIController.BtnControl Resume");
 		Assert.False(Shown("Pause_Menu"));
+		Assert.True(Shown("HUD"));
 		Assert.Equal(1, Time.timeScale);
 		Do("UIController.BtnControl Pause", "UIController.BtnControl Main", "wait 0.02");
 		Assert.Equal("MainMenu", Scene);

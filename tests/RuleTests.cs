@@ -137,6 +137,15 @@ public class RuleTests : Play
 	}
 
 	[Fact]
+	public void MainFromGameOverLeavesTimeRunningInTheMainMenu()
+	{
+		Level(1, 0);
+		Do("GameManagerS.CalculatePlayerHealth 400", "GameUIController.BtnControl Main", "wait 0.02");
+		Assert.Equal("MainMenu", Scene);
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
 	public void LevelUpNextLeavesOnlyAtLevelupSix()
 	{
 		Level(1, 0);
