@@ -28,6 +28,7 @@ public class AnimControler : MonoBehaviour
 	bool is_dead;
 	public GameObject currentPoint;
 	bool is_change;
+	bool is_idleTimer;
 	GameController gameControler;
 	int index;
 	Timer timer;
@@ -94,10 +95,9 @@ public class AnimControler : MonoBehaviour
 			Debug.Log ("idle");
 			// Only Stag starts the idle timer; other tags stay idle until something else changes
 			// the flags.
-			if(myTransform.gameObject.tag == "Stag")
+			if(myTransform.gameObject.tag == "Stag" && !is_idleTimer)
 			{
-				// Called every idle frame, so a new coroutine starts each frame and each one
-				// toggles is_change; many overlap and the last to finish decides the next state.
+				// One idle timer at a time: a new one starts only after the last has ended.
 				ApplyAnimIdle ();
 			}
 		}
@@ -141,7 +141,7 @@ public class AnimControler : MonoBehaviour
 			if (distance <= range2 && distance >= range) {
 				Debug.Log ("distance : " + distance + "distance : " + range + "range2" + range2);
 				myTransform.rotation = Quaternion.Slerp (myTransform.rotation, Quaternion.LookRotation (targetobj.position - myTransform.position), rotationSpeed * Time.deltaTime);
-			} else if (distance <= range && distance > stop) {
+			} else if (distance > stop) {
 				myTransform.rotation = Quaternion.Slerp (myTransform.rotation, Quaternion.LookRotation (targetobj.position - myTransform.position), rotationSpeed * Time.deltaTime);
 				myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
 			} else if (distance <= stop) {
@@ -199,7 +199,7 @@ public class AnimControler : MonoBehaviour
 			if (distance <= range2 && distance >= range) {
 				Debug.Log ("distance : " + distance + "distance : " + range + "range2" + range2);
 				myTransform.rotation = Quaternion.Slerp (myTransform.rotation, Quaternion.LookRotation (targetobj.position - myTransform.position), rotationSpeed * Time.deltaTime);
-			} else if (distance <= range && distance > stop) {
+			} else if (distance > stop) {
 				myTransform.rotation = Quaternion.Slerp (myTransform.rotation, Quaternion.LookRotation (targetobj.position - myTransform.position), rotationSpeed * Time.deltaTime);
 				myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
 			} else if (distance <= stop) {
@@ -260,12 +260,11 @@ public class AnimControler : MonoBehaviour
 			targetobj = player.transform;
 			moveSpeed = 3;
 			float distance = Vector3.Distance (myTransform.position, targetobj.position);
-			// Same bands as patrol, so an animal farther than range from the player never closes
-			// in.
+			// Same bands as patrol, with the player as the target.
 			if (distance <= range2 && distance >= range) {
 				Debug.Log ("distance : " + distance + "distance : " + range + "range2" + range2);
 				myTransform.rotation = Quaternion.Slerp (myTransform.rotation, Quaternion.LookRotation (targetobj.position - myTransform.position), rotationSpeed * Time.deltaTime);
-			} else if (distance <= range && distance > stop) {
+			} else if (distance > stop) {
 				myTransform.rotation = Quaternion.Slerp (myTransform.rotation, Quaternion.LookRotation (targetobj.position - myTransform.position), rotationSpeed * Time.deltaTime);
 				myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
 			} else if (distance <= stop) {
@@ -377,6 +376,7 @@ public class AnimControler : MonoBehaviour
 	
 	IEnumerator AnimationChangeIdle()
 	{
+		is_idleTimer = true;
 		is_Idle = true;
 		is_Run = false;
 		is_Walk = false;
@@ -403,5 +403,6 @@ public class AnimControler : MonoBehaviour
 		}
 		// Delay after the state is already set.
 		yield return new WaitForSeconds(5f);
+		is_idleTimer = false;
 	}
 }

@@ -193,6 +193,7 @@ public class GameController : MonoBehaviour
 
 		if (ishit == true) 
 		{
+			ishit = false;
 			StartCoroutine (Wait ());
 		}
 
@@ -202,7 +203,7 @@ public class GameController : MonoBehaviour
 				// These returns leave Update, so the level-complete check below is also skipped on
 				// this frame.
 				return;
-			} else if (isGameOver == true) {
+			} else if (isGameOver == true || isLevelComplete == true) {
 				return;
 			} 
 
@@ -221,7 +222,7 @@ public class GameController : MonoBehaviour
 		{
 			if (GameObject.Find ("Pause_Menu") || GameObject.Find ("LevelComplete_Menu") || GameObject.Find ("LevelFail_Menu")) {
 				return;
-			} else if (isLevelComplete == true) {
+			} else if (isLevelComplete == true || isGameOver == true) {
 				return;
 			} 
 

@@ -136,7 +136,7 @@ public class LevelSelection : MonoBehaviour {
 			LoadingDelay();
 		}
 			
-		 if(LoadingSlider.value>=LoadingSlider.maxValue)
+		 else if(LoadingSlider.value>=LoadingSlider.maxValue)
 		{
 			// The scene load is not started while another level is still loading.
 			if(!Application.isLoadingLevel)

@@ -207,9 +207,8 @@ public class MainMenuUIController : MonoBehaviour {
                 WatchVideoBtn.SetActive(false);
             }
 
-            // GetKey stays true on every frame the key is held, so this ad branch can run on
-            // several frames in a row.
-            if (Input.GetKey(KeyCode.Escape))
+            // GetKeyDown is true only on the frame the key goes down, so a held key shows one ad.
+            if (Input.GetKeyDown(KeyCode.Escape))
             {
                 ExitPanel.SetActive(true);
                 

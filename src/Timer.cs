@@ -73,6 +73,7 @@ public class Timer : MonoBehaviour
             // early return instead.
             StartCoroutine(HintWait());
             is_touch = true;
+            totaltime = gameTime;
             
         }
         // Game over fires below 1 second, not at 0, so the display never reaches "00:00".

@@ -206,6 +206,22 @@ public class JobTests : Play
 		Do("tap Stag0", "wait 6");
 		Assert.True(stag.GetComponent<Animation>().IsPlaying("hornAttack1"));
 		Assert.True(Shown("LevelFail_Menu"));
+		Level(1, 0);
+		control = GameObject.Find("Stag1").GetComponent<AnimControler>();
+		string states = "";
+		for (int frame = 0; frame < 2250; frame++)
+		{
+			Do("wait 0.02");
+			states += control.is_Idle ? 'I' : control.is_Walk ? 'W' : 'R';
+		}
+		Assert.DoesNotContain(Enumerable.Range(1, states.Length - 2), f => states[f] != states[f - 1] && states[f] != states[f + 1]);
+		Level(1, 0);
+		stag = GameObject.Find("Stag1");
+		stag.transform.position = new Vector3(40, 0, 0);
+		Do("wait 1");
+		Assert.True(stag.transform.position.x < 39);
+		Do("tap Stag0", "wait 16");
+		Assert.True(stag.GetComponent<Animation>().IsPlaying("hornAttack1"));
 	}
 
 	[Fact]
@@ -230,6 +246,11 @@ public class JobTests : Play
 		Assert.False(Shown("HUD"));
 		Assert.Equal(800, PlayerPrefs.GetFloat("LevelCash"));
 		Assert.Equal(1, PlayerPrefs.GetInt("1_Level_1"));
+		Level(1, 0);
+		Do("wait 27.5", "tap Stag0", "tap Stag1", "wait 5");
+		Assert.True(Shown("LevelComplete_Menu"));
+		Assert.False(Shown("LevelFail_Menu"));
+		Assert.Equal(800, PlayerPrefs.GetFloat("LevelCash"));
 	}
 
 	[Fact]
@@ -299,6 +320,7 @@ public class JobTests : Play
 		Assert.False(timer.hint.activeSelf);
 		Assert.True(timer.hud.activeSelf);
 		Assert.Equal("00:02", timer.time.text);
+		Assert.Equal(3f, Timer.remaintime, 2);
 		Assert.False(timer.gameover.activeSelf);
 		Do("wait 2.1");
 		Assert.True(timer.gameover.activeSelf);

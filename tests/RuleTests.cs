@@ -146,13 +146,16 @@ public class RuleTests : Play
 	}
 
 	[Fact]
-	public void LevelUpNextLeavesOnlyAtLevelupSix()
+	public void LevelUpNextPlaysTheNextWavesThenLeavesAtLevelupSix()
 	{
 		Level(1, 0);
-		Do("GameManagerS.LoadMenu 3", "GameUIController.BtnControl Next", "wait 0.02");
-		Assert.Equal("GamePlay", Scene);
+		Kills(9);
+		Do("wait 3.02", "GameUIController.BtnControl Next", "wait 0.02");
+		Assert.Equal(1, PlayerPrefs.GetInt("Levelup"));
+		Assert.False(Shown("LevelUp"));
+		Assert.Equal(1, Time.timeScale);
 		PlayerPrefs.SetInt("Levelup", 6);
-		Do("GameUIController.BtnControl Next", "wait 0.02");
+		Do("GameManagerS.LoadMenu 3", "GameUIController.BtnControl Next", "wait 0.02");
 		Assert.Equal("MainMenu", Scene);
 	}
 }
