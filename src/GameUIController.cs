@@ -108,18 +108,16 @@ public class GameUIController : MonoBehaviour {
 				if(PlayerPrefs.GetInt("sound")==1)
 					btnSound.Play();
 
+				Time.timeScale=1;
+
 				// Levelup 6 is the last: Next returns to scene 0. Before it, Next raises Levelup
 				// and plays the level again with the next waves.
 				if(PlayerPrefs.GetInt("Levelup")==6)
 				{
-					Time.timeScale=1;
-
 					Application.LoadLevel(0);
 				}
 				else
 				{
-					Time.timeScale=1;
-
 					PlayerPrefs.SetInt("Levelup",PlayerPrefs.GetInt("Levelup")+1);
 
 					Application.LoadLevelAsync(Application.loadedLevel);
