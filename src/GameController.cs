@@ -52,7 +52,7 @@ public class GameController : MonoBehaviour
 		GoogleMobileAdsDemoScript.instance.RequestInterstitial();
 		GoogleMobileAdsDemoScript.instance.RequestRewardBasedVideo();
 
-		Heyzap.HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", 0);
+		Heyzap.HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", Heyzap.HeyzapAds.FLAG_NO_OPTIONS);
 		Heyzap.HZVideoAd.Fetch();
 		Heyzap.HZInterstitialAd.Fetch();
 
