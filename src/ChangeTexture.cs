@@ -13,7 +13,7 @@ public class ChangeTexture : MonoBehaviour {
     RewardBasedVideoAd rewardBasedVideo;
 
     public string placementID = "rewardedVideo";
-    int i;
+    int animalIndex;
     public int[] RequiredCashForAnimals;
     public GameObject BtnVideoad;
     public GameObject Right, Left, Select, Buy, Selected, RequiredCashImage, WatchVideoBtn;
@@ -84,7 +84,7 @@ public class ChangeTexture : MonoBehaviour {
         RequiredCash.text = "0";
         Buy.SetActive(false);
         RequiredCashImage.SetActive(false);
-        i = 0;
+        animalIndex = 0;
         HZVideoAd.Fetch();
         HZInterstitialAd.Fetch();
         AppLovin.PreloadInterstitial();
@@ -123,21 +123,19 @@ public class ChangeTexture : MonoBehaviour {
            
             StartCoroutine(Waitleft());
             ButtonClick(ClickSounds[0]);
-            // This loop's i is local, so after the loop i again means the field holding the shown
-            // animal's index.
             for (int i = 0; i < Animalss.Length; i++)
             {
                 // Left runs every animal forward one waypoint while the shown index steps down,
                 // wrapping from 0 to the last animal.
                 Animalss[i].MoveFwd();
             }
-            if (i == 0)
+            if (animalIndex == 0)
             {
-                i = (Animalss.Length) - 1;
+                animalIndex = (Animalss.Length) - 1;
             }
             else
             {
-                i--;
+                animalIndex--;
             }
 
 
@@ -153,26 +151,26 @@ public class ChangeTexture : MonoBehaviour {
                 Animalss[i].MoveBack();
             }
             ButtonClick(ClickSounds[0]);
-            if (i == Animalss.Length - 1)
+            if (animalIndex == Animalss.Length - 1)
             {
-                i = 0;
+                animalIndex = 0;
             }
             else
             {
-                i++;
+                animalIndex++;
             }
 
         }
 
         // RobotStatus0 is forced to 1 in Start, so the first animal always counts as owned.
-        if (PlayerPrefs.GetInt("RobotStatus" + i) == 0)
+        if (PlayerPrefs.GetInt("RobotStatus" + animalIndex) == 0)
         {
             Buy.SetActive(true);
             Select.SetActive(false);
             Selected.SetActive(false);
             RequiredCashImage.SetActive(true);
             PlayBtn.SetActive(false);
-            RequiredCash.text = RequiredCashForAnimals[i].ToString();
+            RequiredCash.text = RequiredCashForAnimals[animalIndex].ToString();
         }
         else
         {
@@ -184,14 +182,14 @@ public class ChangeTexture : MonoBehaviour {
         }
         // SelectAnimal is stored one-based, so animal index 2 is chosen when the stored value is
         // 3. This check overrides the buttons set above.
-        if (i == PlayerPrefs.GetInt("SelectAnimal") - 1)
+        if (animalIndex == PlayerPrefs.GetInt("SelectAnimal") - 1)
         {
             Buy.SetActive(false);
             Select.SetActive(false);
             Selected.SetActive(true);
             PlayBtn.SetActive(true);
         }
-        Debug.Log(i+"AnimalNumber");
+        Debug.Log(animalIndex+"AnimalNumber");
     }
     IEnumerator WaitRight()
     {
@@ -212,7 +210,7 @@ public class ChangeTexture : MonoBehaviour {
         {
 
             ButtonClick(ClickSounds[0]);
-            PlayerPrefs.SetInt("SelectAnimal", i + 1);
+            PlayerPrefs.SetInt("SelectAnimal", animalIndex + 1);
             Buy.SetActive(false);
             Select.SetActive(false);
             Selected.SetActive(true);
@@ -224,11 +222,11 @@ public class ChangeTexture : MonoBehaviour {
             totalCash = PlayerPrefs.GetFloat("TotalCash");
             // The cost is checked against the stored total, not the displayed text. With 6000
             // points and a price of 5000, 1000 remains after buying.
-            if (totalCash >= RequiredCashForAnimals[i])
+            if (totalCash >= RequiredCashForAnimals[animalIndex])
             {
-                PlayerPrefs.SetFloat("TotalCash",PlayerPrefs.GetFloat("TotalCash")- RequiredCashForAnimals[i]);
+                PlayerPrefs.SetFloat("TotalCash",PlayerPrefs.GetFloat("TotalCash")- RequiredCashForAnimals[animalIndex]);
                 TotalCash.text = PlayerPrefs.GetFloat("TotalCash").ToString();
-                PlayerPrefs.SetInt("RobotStatus" + i, 1);
+                PlayerPrefs.SetInt("RobotStatus" + animalIndex, 1);
                 Buy.SetActive(false);
                 Select.SetActive(true);
             }
